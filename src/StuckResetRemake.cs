@@ -2,6 +2,8 @@ using MelonLoader;
 using UnityEngine;
 using UnityEngine.InputSystem;
 
+[assembly: MelonInfo(typeof(StuckResetRemake.StuckResetRemake), "StuckResetRemake", "1.0.0", null)]
+
 namespace StuckResetRemake
 {
     /// <summary>
