@@ -37,6 +37,7 @@ public class StuckResetRemakeTests
         Steps(100);
         Assert.Equal(0, player.Resets);
         Steps(1);
+        Assert.Equal(1, player.Resets);
         // The count starts again after a reset, and after either stick reads below 0.999.
         Steps(100);
         Steps(1, left: 0.998f);
